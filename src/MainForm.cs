@@ -10,14 +10,14 @@ namespace WavePic2MifCoe
     /// </summary>
     class MainForm : Form
     {
-        internal Button openButton = new Button { Text = "Open picture...", AutoSize = true };
+        private Button openButton = new Button { Text = "Open picture...", AutoSize = true };
         internal ComboBox styleBox = new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList };
         internal ComboBox radixBox = new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList, Width = 60 };
         internal TextBox nameBox = new TextBox { Width = 160 };
         internal Button generateButton = new Button { Text = "Generate", AutoSize = true, Enabled = false };
         internal Label infoLabel = new Label { AutoSize = true };
         internal Label statusLabel = new Label { AutoSize = true };
-        internal PictureBox previewBox = new PictureBox { Dock = DockStyle.Fill, SizeMode = PictureBoxSizeMode.Zoom };
+        private PictureBox previewBox = new PictureBox { Dock = DockStyle.Fill, SizeMode = PictureBoxSizeMode.Zoom };
 
         private Bitmap picture;
         private BmpOutputs outputs;

@@ -1,5 +1,4 @@
 using System.Drawing;
-using System.Linq;
 using Xunit;
 
 namespace WavePic2MifCoe.Tests
