@@ -33,7 +33,7 @@ namespace WavePic2MifCoe
         /// <summary>
         /// 从左到右从上到下每个像素点的颜色值
         /// </summary> 
-        public int[] PiexlColor
+        public int[] PixelColor
         {
             get;
             set;
@@ -54,7 +54,7 @@ namespace WavePic2MifCoe
         {
             int width = BitMap.Width;//获取位图像素宽度
             int height = BitMap.Height;//获取位图像素高度
-            PiexlColor = new int[width * height];
+            PixelColor = new int[width * height];
             byte[] RByte = new byte[width * height];
             byte[] GByte = new byte[width * height];
             byte[] BByte = new byte[width * height];
@@ -93,14 +93,14 @@ namespace WavePic2MifCoe
 
                         // Packs R above G above B, e.g. 565 with R=25, G=50, B=12 gives 25<<11 +
                         // 50<<5 + 12 = 52812.
-                        PiexlColor[tempCount] = (RByte[tempCount] << (G + B)) + (GByte[tempCount] << (B)) + BByte[tempCount];
+                        PixelColor[tempCount] = (RByte[tempCount] << (G + B)) + (GByte[tempCount] << (B)) + BByte[tempCount];
                         // Shifts back up with low bits zero, so the preview shows the quantisation
                         // loss, e.g. 25<<3 = 200 and 12<<3 = 96.
                         BitMap.SetPixel(j, i, System.Drawing.Color.FromArgb(RByte[tempCount] << (8 - R), GByte[tempCount] << (8 - G), BByte[tempCount] << (8 - B)));
 
                         tempCount++;
                         BitWidth = R + G + B;
-                        BitSpace = PiexlColor.Length * BitWidth;
+                        BitSpace = PixelColor.Length * BitWidth;
                     }
                 }
             }
@@ -126,13 +126,13 @@ namespace WavePic2MifCoe
                             RByte[tempCount] = (byte)0;
                         }
 
-                        PiexlColor[tempCount] = RByte[tempCount];
+                        PixelColor[tempCount] = RByte[tempCount];
 
                         int tempColor = RByte[tempCount] == 1 ? 255 : 0;
                         BitMap.SetPixel(j, i, System.Drawing.Color.FromArgb(tempColor, tempColor, tempColor));
                         tempCount++;
                         BitWidth = 1;
-                        BitSpace = PiexlColor.Length * BitWidth;
+                        BitSpace = PixelColor.Length * BitWidth;
                     }
                 }
 
@@ -148,11 +148,11 @@ namespace WavePic2MifCoe
                         // Gray8 stores the grey level itself, so BitWidth is 8 and values run from
                         // 0 to 255.
                         int GrayCount = GetGrayNumColor(BitMap.GetPixel(j, i));
-                        PiexlColor[tempCount] = GrayCount;
+                        PixelColor[tempCount] = GrayCount;
                         BitMap.SetPixel(j, i, System.Drawing.Color.FromArgb(GrayCount, GrayCount, GrayCount));
                         tempCount++;
                         BitWidth = 8;
-                        BitSpace = PiexlColor.Length * BitWidth;
+                        BitSpace = PixelColor.Length * BitWidth;
                     }
                 }
 

@@ -74,7 +74,7 @@ namespace WavePic2MifCoe
 
         private void GenerateButton_Click(object sender, EventArgs e)
         {
-            CoeGenerator generator = new CoeGenerator(outputs.BitWidth, outputs.PiexlColor);
+            CoeGenerator generator = new CoeGenerator(outputs.BitWidth, outputs.PixelColor);
             generator.DATA_RADIX = (DATA_RADIX)radixBox.SelectedItem;
             generator.Generate(nameBox.Text);
             statusLabel.Text = ".coe file written";
