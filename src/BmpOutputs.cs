@@ -119,11 +119,11 @@ namespace WavePic2MifCoe
                         // (255,0,0) becomes 1.
                         if ((RByte[tempCount] >= 128) || (GByte[tempCount] >= 128) || (BByte[tempCount] >= 128))
                         {
-                            RByte[tempCount] = (byte)1;
+                            RByte[tempCount] = 1;
                         }
                         else
                         {
-                            RByte[tempCount] = (byte)0;
+                            RByte[tempCount] = 0;
                         }
 
                         PixelColor[tempCount] = RByte[tempCount];
