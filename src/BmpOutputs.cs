@@ -95,7 +95,7 @@ namespace WavePic2MifCoe
                         PixelColor[tempCount] = (RByte[tempCount] << (G + B)) + (GByte[tempCount] << (B)) + BByte[tempCount];
                         // Shifts back up with low bits zero, so the preview shows the quantisation
                         // loss, e.g. 25<<3 = 200 and 12<<3 = 96.
-                        BitMap.SetPixel(j, i, System.Drawing.Color.FromArgb(RByte[tempCount] << (8 - R), GByte[tempCount] << (8 - G), BByte[tempCount] << (8 - B)));
+                        BitMap.SetPixel(j, i, Color.FromArgb(RByte[tempCount] << (8 - R), GByte[tempCount] << (8 - G), BByte[tempCount] << (8 - B)));
 
                         tempCount++;
                         BitWidth = R + G + B;
@@ -128,7 +128,7 @@ namespace WavePic2MifCoe
                         PixelColor[tempCount] = RByte[tempCount];
 
                         int tempColor = RByte[tempCount] == 1 ? 255 : 0;
-                        BitMap.SetPixel(j, i, System.Drawing.Color.FromArgb(tempColor, tempColor, tempColor));
+                        BitMap.SetPixel(j, i, Color.FromArgb(tempColor, tempColor, tempColor));
                         tempCount++;
                         BitWidth = 1;
                         BitSpace = PixelColor.Length * BitWidth;
@@ -148,7 +148,7 @@ namespace WavePic2MifCoe
                         // 0 to 255.
                         int GrayCount = GetGrayNumColor(BitMap.GetPixel(j, i));
                         PixelColor[tempCount] = GrayCount;
-                        BitMap.SetPixel(j, i, System.Drawing.Color.FromArgb(GrayCount, GrayCount, GrayCount));
+                        BitMap.SetPixel(j, i, Color.FromArgb(GrayCount, GrayCount, GrayCount));
                         tempCount++;
                         BitWidth = 8;
                         BitSpace = PixelColor.Length * BitWidth;
